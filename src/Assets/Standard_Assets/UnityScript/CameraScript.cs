@@ -1,0 +1,62 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class CameraScript : MonoBehaviour
+{
+	[NonSerialized]
+	public static int RumbleCount;
+
+	private int CamX;
+
+	private int CamY;
+
+	public Texture Tex1;
+
+	public Texture Tex2;
+
+	public virtual void Start()
+	{
+		RumbleCount = -100;
+	}
+
+	public virtual void OnGUI()
+	{
+		Color sizzle = GUI.color;
+		sizzle.a = 0.1f;
+		GUI.color = sizzle;
+		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), Tex1);
+		float sp = 0.7f;
+		Color spoil_alpha = GUI.color;
+		spoil_alpha.a = sp;
+		GUI.color = spoil_alpha;
+		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), Tex2);
+	}
+
+	public virtual void Update()
+	{
+		transform.position = Vector3.MoveTowards(transform.position, new Vector3((float)CamX, (float)CamY, (float)-10), 20 * Time.deltaTime);
+	}
+
+	public virtual void Rumble()
+	{
+		float normY = 2.38f;
+		RumbleCount--;
+		if (RumbleCount > 0)
+		{
+			CamX = (int)UnityEngine.Random.Range(-2.1f, 2.1f);
+			CamY = (int)UnityEngine.Random.Range(2f, 2.99f);
+		}
+		else
+		{
+			CamX = 0;
+			CamY = (int)normY;
+		}
+	}
+
+	public virtual void Main()
+	{
+		InvokeRepeating("Rumble", (float)0, 0.01f);
+	}
+}

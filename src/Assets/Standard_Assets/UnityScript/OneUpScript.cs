@@ -1,0 +1,43 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class OneUpScript : MonoBehaviour
+{
+	private float FadeAlpha;
+
+	public float FadeSpeed;
+
+	public float AscendSpeed;
+
+	public OneUpScript()
+	{
+		FadeSpeed = 0.01f;
+		AscendSpeed = 5f;
+	}
+
+	public virtual void Start()
+	{
+		FadeAlpha = 1f;
+	}
+
+	public virtual void Update()
+	{
+		transform.Translate(new Vector3((float)0, (float)1, (float)0) * AscendSpeed * Time.deltaTime);
+		float al = FadeAlpha;
+		Color trans = ((TextMesh)gameObject.GetComponent(typeof(TextMesh))).color;
+		trans.a = al;
+		((TextMesh)gameObject.GetComponent(typeof(TextMesh))).color = trans;
+	}
+
+	public virtual void Hover()
+	{
+		FadeAlpha -= FadeSpeed;
+	}
+
+	public virtual void Main()
+	{
+		InvokeRepeating("Hover", (float)0, (float)0.03f);
+	}
+}
