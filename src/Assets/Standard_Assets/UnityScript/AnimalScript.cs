@@ -101,6 +101,7 @@ public class AnimalScript : MonoBehaviour
 				gameObject.rigidbody2D.gravityScale = 5;
 				UnityEngine.Object.Destroy(gameObject, 2);
 				EarthScript.Score++;
+				UnityEngine.Object.Instantiate(OneUp, transform.position, Quaternion.identity);
 				int Sound = UnityEngine.Random.Range(0, 7);
 				if (Sound == 1)
 				{

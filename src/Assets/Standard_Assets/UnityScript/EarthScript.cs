@@ -185,6 +185,7 @@ public class EarthScript : MonoBehaviour
 		CloudSeed--;
 		if (CloudSeed == 0)
 		{
+			UnityEngine.Object.Instantiate(Cloud, new Vector3(12f, -8f, (float)0), transform.rotation);
 			CloudSeed = UnityEngine.Random.Range(1, 50);
 		}
 	}
