@@ -38,7 +38,7 @@ public static class Scene
 		}
 	}
 
-	static string Text(string name) => ((TextMesh)GameObject.Find(name).GetComponent(typeof(TextMesh))).text;
+	public static string Text(string name) => ((TextMesh)GameObject.Find(name).GetComponent(typeof(TextMesh))).text;
 
 	static GameObject Make(string name, float x, float y, Transform parent, params Type[] parts)
 	{

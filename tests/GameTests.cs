@@ -41,8 +41,6 @@ public class GameTests
 
 	static Transform Find(string name) => GameObject.Find(name).transform;
 
-	static string Text(string name) => ((TextMesh)GameObject.Find(name).GetComponent(typeof(TextMesh))).text;
-
 	int Count(string sound) => Regex.Matches(output.ToString(), "sound: " + sound).Count;
 
 	[Fact]
@@ -120,7 +118,7 @@ public class GameTests
 		Transform oneUp = All<OneUpScript>().Single().transform;
 		Assert.Equal(animal.transform.position.y, oneUp.position.y);
 		Run(1);
-		Assert.Equal("1", Text("Score"));
+		Assert.Equal("1", Scene.Text("Score"));
 		Assert.True(Find("Score").localScale.x > 0.15f);
 		Run(60);
 		Assert.True(Find("Score").localScale.x <= 0.11f);
@@ -140,7 +138,7 @@ public class GameTests
 		Until(() => EarthScript.Dead);
 		Run(60);
 		Assert.Equal(1, Count("ManHurt"));
-		Assert.Equal("Final score: 3", Text("DeathScoreText"));
+		Assert.Equal("Final score: 3", Scene.Text("DeathScoreText"));
 		Assert.Equal(-900, Find("InGameStuff").position.x);
 		Assert.Equal(0, Find("DeadGameStuff").position.y);
 		Key();
@@ -150,7 +148,7 @@ public class GameTests
 		Run(2);
 		Assert.Equal(2, Count("Music"));
 		Assert.True(EarthScript.PreGame && !EarthScript.Dead);
-		Assert.Equal("0", Text("Score"));
+		Assert.Equal("0", Scene.Text("Score"));
 	}
 
 	static float Bubble() => ((SpriteRenderer)GameObject.Find("Speech_01").GetComponent(typeof(SpriteRenderer))).color.a;
@@ -160,11 +158,11 @@ public class GameTests
 	{
 		Key();
 		ManScript.Attacking = true;
-		Until(() => Text("Speech_Text") != null);
+		Until(() => Scene.Text("Speech_Text") != null);
 		EarthScript earth = (EarthScript)GameObject.Find("Earth").GetComponent(typeof(EarthScript));
 		FieldInfo[] lines = typeof(EarthScript).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.Name.Length == 7 && f.Name.StartsWith("String")).ToArray();
 		Assert.Equal(12, lines.Length);
-		Assert.Contains(Text("Speech_Text"), lines.Select(f => f.GetValue(earth)));
+		Assert.Contains(Scene.Text("Speech_Text"), lines.Select(f => f.GetValue(earth)));
 		Assert.Equal(40, Bubble());
 		Run(60 * 2);
 		Assert.InRange(Bubble(), 1, 39);
