@@ -90,10 +90,9 @@ public class AnimalScript : MonoBehaviour
 
 	public virtual void OnTriggerEnter2D(Collider2D other)
 	{
-		bool boolean = true;
 		if (other.tag == "Man")
 		{
-			if (ManScript.Attacking == boolean)
+			if (ManScript.Attacking)
 			{
 				CameraScript.RumbleCount = 10;
 				EarthScript.ScoreScale = 0.2f;

@@ -102,8 +102,7 @@ public class EarthScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool boolean = true;
-		if (PreGame == boolean && !Dead)
+		if (PreGame && !Dead)
 		{
 			GameObject.Find("BackGround").renderer.material.color = new Color(0.98f, 0.98f, (float)1, (float)1);
 		}
@@ -132,11 +131,11 @@ public class EarthScript : MonoBehaviour
 				GameObject.Find("InGameStuff").gameObject.transform.Translate(Vector3.left * GameSpeed * Time.deltaTime);
 			}
 		}
-		if (Dead == boolean)
+		if (Dead)
 		{
 			GameObject.Find("InGameStuff").gameObject.transform.position = new Vector3(-900, GameObject.Find("InGameStuff").gameObject.transform.position.y, GameObject.Find("InGameStuff").gameObject.transform.position.z);
 		}
-		if (Dead == boolean)
+		if (Dead)
 		{
 			GameObject.Find("DeadGameStuff").gameObject.transform.position = new Vector3(GameObject.Find("DeadGameStuff").gameObject.transform.position.x, 0, GameObject.Find("DeadGameStuff").gameObject.transform.position.z);
 		}
@@ -146,12 +145,12 @@ public class EarthScript : MonoBehaviour
 		}
 		((TextMesh)GameObject.Find("Score").gameObject.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, Score);
 		((TextMesh)GameObject.Find("DeathScoreText").gameObject.GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition("Final score: ", Score);
-		if (Input.anyKeyDown && PreGame == boolean)
+		if (Input.anyKeyDown && PreGame)
 		{
 			PreGame = false;
 		}
 		transform.Rotate(Vector3.forward * GameSpeed * Time.deltaTime);
-		if (Dead == boolean && RestartReady < 0 && Input.anyKeyDown)
+		if (Dead && RestartReady < 0 && Input.anyKeyDown)
 		{
 			Application.LoadLevel(Application.loadedLevel);
 		}
@@ -208,8 +207,7 @@ public class EarthScript : MonoBehaviour
 
 	public virtual void Restarting()
 	{
-		bool boolean = true;
-		if (Dead == boolean)
+		if (Dead)
 		{
 			RestartReady--;
 		}

@@ -17,7 +17,6 @@ public class ManScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool boolean = true;
 		if (Input.anyKeyDown && !EarthScript.PreGame && !EarthScript.Dead && !Attacking && PunchCount < -10)
 		{
 			Attacking = true;
@@ -28,11 +27,11 @@ public class ManScript : MonoBehaviour
 		{
 			((Animator)transform.Find("Quad").GetComponent(typeof(Animator))).SetInteger("HumanMode", 1);
 		}
-		else if (Attacking == boolean)
+		else if (Attacking)
 		{
 			((Animator)transform.Find("Quad").GetComponent(typeof(Animator))).SetInteger("HumanMode", 2);
 		}
-		if (EarthScript.Dead == boolean)
+		if (EarthScript.Dead)
 		{
 			transform.parent = GameObject.Find("Earth").transform;
 		}
@@ -44,9 +43,8 @@ public class ManScript : MonoBehaviour
 
 	public virtual void PunchTimer()
 	{
-		bool boolean = true;
 		PunchCount--;
-		if (Attacking == boolean && PunchCount == 0)
+		if (Attacking && PunchCount == 0)
 		{
 			Attacking = false;
 		}
