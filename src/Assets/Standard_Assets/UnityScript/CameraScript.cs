@@ -27,9 +27,8 @@ public class CameraScript : MonoBehaviour
 		sizzle.a = 0.1f;
 		GUI.color = sizzle;
 		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), Tex1);
-		float sp = 0.7f;
 		Color spoil_alpha = GUI.color;
-		spoil_alpha.a = sp;
+		spoil_alpha.a = 0.7f;
 		GUI.color = spoil_alpha;
 		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), Tex2);
 	}

@@ -115,12 +115,10 @@ public class EarthScript : MonoBehaviour
 			GameObject.Find("BackGround").renderer.material.color = new Color(0.9f, 0.8f, 0.8f, (float)1);
 		}
 		Color trans = ((SpriteRenderer)GameObject.Find("Speech_01").GetComponent(typeof(SpriteRenderer))).color;
-		float tr = CommentAlpha;
-		trans.a = tr;
+		trans.a = CommentAlpha;
 		((SpriteRenderer)GameObject.Find("Speech_01").GetComponent(typeof(SpriteRenderer))).color = trans;
 		Color trans2 = ((TextMesh)GameObject.Find("Speech_Text").gameObject.GetComponent(typeof(TextMesh))).color;
-		float tr2 = CommentAlpha;
-		trans2.a = tr2;
+		trans2.a = CommentAlpha;
 		((TextMesh)GameObject.Find("Speech_Text").gameObject.GetComponent(typeof(TextMesh))).color = trans2;
 		GameObject.Find("Score").gameObject.transform.localScale = new Vector3(ScoreScale, ScoreScale, ScoreScale);
 		if (!PreGame)
@@ -215,7 +213,6 @@ public class EarthScript : MonoBehaviour
 
 	public virtual void Commenting()
 	{
-		float com = 40f;
 		CommentAlpha = (int)(CommentAlpha - 0.0001f);
 		if (!PreGame && !Dead)
 		{
@@ -224,7 +221,7 @@ public class EarthScript : MonoBehaviour
 		if (ComCounter < 0)
 		{
 			RandCom = UnityEngine.Random.Range(0, 13);
-			CommentAlpha = (int)com;
+			CommentAlpha = 40;
 			ComCounter = UnityEngine.Random.Range(50, 300);
 			if (RandCom == 1)
 			{

@@ -25,9 +25,8 @@ public class OneUpScript : MonoBehaviour
 	public virtual void Update()
 	{
 		transform.Translate(new Vector3((float)0, (float)1, (float)0) * AscendSpeed * Time.deltaTime);
-		float al = FadeAlpha;
 		Color trans = ((TextMesh)gameObject.GetComponent(typeof(TextMesh))).color;
-		trans.a = al;
+		trans.a = FadeAlpha;
 		((TextMesh)gameObject.GetComponent(typeof(TextMesh))).color = trans;
 	}
 
