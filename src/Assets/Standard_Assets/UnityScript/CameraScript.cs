@@ -23,13 +23,13 @@ public class CameraScript : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		Color sizzle = GUI.color;
-		sizzle.a = 0.1f;
-		GUI.color = sizzle;
+		Color trans = GUI.color;
+		trans.a = 0.1f;
+		GUI.color = trans;
 		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), Tex1);
-		Color spoil_alpha = GUI.color;
-		spoil_alpha.a = 0.7f;
-		GUI.color = spoil_alpha;
+		Color trans2 = GUI.color;
+		trans2.a = 0.7f;
+		GUI.color = trans2;
 		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), Tex2);
 	}
 
