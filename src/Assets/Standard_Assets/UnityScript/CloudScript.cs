@@ -13,21 +13,21 @@ public class CloudScript : MonoBehaviour
 
 	public Texture Cloud_04;
 
-	private int FloraNum;
+	private int CloudNum;
 
-	private float FloraScale;
+	private float CloudScale;
 
 	public virtual void Awake()
 	{
 		transform.parent = GameObject.Find("Earth").transform;
 		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, (float)-90);
-		FloraNum = UnityEngine.Random.Range(1, 6);
-		FloraScale = UnityEngine.Random.Range(0.09f, 0.3f);
+		CloudNum = UnityEngine.Random.Range(1, 6);
+		CloudScale = UnityEngine.Random.Range(0.09f, 0.3f);
 	}
 
 	public virtual void Update()
 	{
-		transform.localScale = new Vector3(FloraScale, FloraScale, FloraScale);
+		transform.localScale = new Vector3(CloudScale, CloudScale, CloudScale);
 		if (!(transform.position.y >= -9f))
 		{
 			UnityEngine.Object.Destroy(gameObject);
