@@ -32,7 +32,7 @@ public class AnimalScript : MonoBehaviour
 	public virtual void Awake()
 	{
 		transform.parent = GameObject.Find("Earth").transform;
-		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, (float)-90);
+		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, -90);
 		AnimalNum = UnityEngine.Random.Range(0, 11);
 	}
 

@@ -26,16 +26,16 @@ public class CameraScript : MonoBehaviour
 		Color trans = GUI.color;
 		trans.a = 0.1f;
 		GUI.color = trans;
-		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), Tex1);
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), Tex1);
 		Color trans2 = GUI.color;
 		trans2.a = 0.7f;
 		GUI.color = trans2;
-		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), Tex2);
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), Tex2);
 	}
 
 	public virtual void Update()
 	{
-		transform.position = Vector3.MoveTowards(transform.position, new Vector3((float)CamX, (float)CamY, (float)-10), 20 * Time.deltaTime);
+		transform.position = Vector3.MoveTowards(transform.position, new Vector3(CamX, CamY, -10), 20 * Time.deltaTime);
 	}
 
 	public virtual void Rumble()
@@ -56,6 +56,6 @@ public class CameraScript : MonoBehaviour
 
 	public virtual void Main()
 	{
-		InvokeRepeating("Rumble", (float)0, 0.01f);
+		InvokeRepeating("Rumble", 0, 0.01f);
 	}
 }

@@ -20,7 +20,7 @@ public class CloudScript : MonoBehaviour
 	public virtual void Awake()
 	{
 		transform.parent = GameObject.Find("Earth").transform;
-		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, (float)-90);
+		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, -90);
 		CloudNum = UnityEngine.Random.Range(1, 6);
 		CloudScale = UnityEngine.Random.Range(0.09f, 0.3f);
 	}

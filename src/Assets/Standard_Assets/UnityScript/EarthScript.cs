@@ -104,15 +104,15 @@ public class EarthScript : MonoBehaviour
 	{
 		if (PreGame && !Dead)
 		{
-			GameObject.Find("BackGround").renderer.material.color = new Color(0.98f, 0.98f, (float)1, (float)1);
+			GameObject.Find("BackGround").renderer.material.color = new Color(0.98f, 0.98f, 1, 1);
 		}
 		else if (!PreGame && !Dead)
 		{
-			GameObject.Find("BackGround").renderer.material.color = new Color((float)1, (float)1, (float)1, (float)1);
+			GameObject.Find("BackGround").renderer.material.color = new Color(1, 1, 1, 1);
 		}
 		else
 		{
-			GameObject.Find("BackGround").renderer.material.color = new Color(0.9f, 0.8f, 0.8f, (float)1);
+			GameObject.Find("BackGround").renderer.material.color = new Color(0.9f, 0.8f, 0.8f, 1);
 		}
 		Color trans = ((SpriteRenderer)GameObject.Find("Speech_01").GetComponent(typeof(SpriteRenderer))).color;
 		trans.a = CommentAlpha;
@@ -162,7 +162,7 @@ public class EarthScript : MonoBehaviour
 		}
 		if (SpawnNum == 0 && !PreGame)
 		{
-			UnityEngine.Object.Instantiate(Animal, new Vector3(9.4f, -8f, (float)0), transform.rotation);
+			UnityEngine.Object.Instantiate(Animal, new Vector3(9.4f, -8f, 0), transform.rotation);
 			SpawnNum = UnityEngine.Random.Range(5, 20);
 		}
 	}
@@ -172,7 +172,7 @@ public class EarthScript : MonoBehaviour
 		FloraSeed--;
 		if (FloraSeed == 0)
 		{
-			UnityEngine.Object.Instantiate(Flora, new Vector3(8.4f, -8f, (float)0), transform.rotation);
+			UnityEngine.Object.Instantiate(Flora, new Vector3(8.4f, -8f, 0), transform.rotation);
 			FloraSeed = UnityEngine.Random.Range(3, 6);
 		}
 	}
@@ -182,7 +182,7 @@ public class EarthScript : MonoBehaviour
 		CloudSeed--;
 		if (CloudSeed == 0)
 		{
-			UnityEngine.Object.Instantiate(Cloud, new Vector3(12f, -8f, (float)0), transform.rotation);
+			UnityEngine.Object.Instantiate(Cloud, new Vector3(12f, -8f, 0), transform.rotation);
 			CloudSeed = UnityEngine.Random.Range(1, 50);
 		}
 	}
@@ -281,12 +281,12 @@ public class EarthScript : MonoBehaviour
 
 	public virtual void Main()
 	{
-		InvokeRepeating("SpawnAnimal", (float)0, 0.1f);
-		InvokeRepeating("SpawnFlora", (float)0, 0.05f);
-		InvokeRepeating("SpawnCloud", (float)0, 0.05f);
-		InvokeRepeating("SpeedUpGame", (float)0, 1f);
-		InvokeRepeating("ScoreBump", (float)0, 0.02f);
-		InvokeRepeating("Restarting", (float)0, 0.1f);
-		InvokeRepeating("Commenting", (float)0, 0.1f);
+		InvokeRepeating("SpawnAnimal", 0, 0.1f);
+		InvokeRepeating("SpawnFlora", 0, 0.05f);
+		InvokeRepeating("SpawnCloud", 0, 0.05f);
+		InvokeRepeating("SpeedUpGame", 0, 1f);
+		InvokeRepeating("ScoreBump", 0, 0.02f);
+		InvokeRepeating("Restarting", 0, 0.1f);
+		InvokeRepeating("Commenting", 0, 0.1f);
 	}
 }

@@ -20,7 +20,7 @@ public class FloraScript : MonoBehaviour
 	public virtual void Awake()
 	{
 		transform.parent = GameObject.Find("Earth").transform;
-		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, (float)-90);
+		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, -90);
 		FloraNum = UnityEngine.Random.Range(1, 6);
 		FloraScale = UnityEngine.Random.Range(0.01f, 0.1f);
 	}

@@ -52,6 +52,6 @@ public class ManScript : MonoBehaviour
 
 	public virtual void Main()
 	{
-		InvokeRepeating("PunchTimer", (float)0, (float)0.01f);
+		InvokeRepeating("PunchTimer", 0, 0.01f);
 	}
 }

@@ -24,7 +24,7 @@ public class OneUpScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		transform.Translate(new Vector3((float)0, (float)1, (float)0) * AscendSpeed * Time.deltaTime);
+		transform.Translate(new Vector3(0, 1, 0) * AscendSpeed * Time.deltaTime);
 		Color trans = ((TextMesh)gameObject.GetComponent(typeof(TextMesh))).color;
 		trans.a = FadeAlpha;
 		((TextMesh)gameObject.GetComponent(typeof(TextMesh))).color = trans;
@@ -37,6 +37,6 @@ public class OneUpScript : MonoBehaviour
 
 	public virtual void Main()
 	{
-		InvokeRepeating("Hover", (float)0, (float)0.03f);
+		InvokeRepeating("Hover", 0, 0.03f);
 	}
 }
