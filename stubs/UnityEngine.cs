@@ -166,6 +166,7 @@ namespace UnityEngine
 			this.z = z;
 		}
 
+		public static Vector3 up => new Vector3(0, 1, 0);
 		public static Vector3 left => new Vector3(-1, 0, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
 
@@ -198,6 +199,8 @@ namespace UnityEngine
 			this.b = b;
 			this.a = a;
 		}
+
+		public static Color white => new Color(1, 1, 1, 1);
 	}
 
 	public struct Rect

@@ -108,7 +108,7 @@ public class EarthScript : MonoBehaviour
 		}
 		else if (!PreGame && !Dead)
 		{
-			GameObject.Find("BackGround").renderer.material.color = new Color(1, 1, 1, 1);
+			GameObject.Find("BackGround").renderer.material.color = Color.white;
 		}
 		else
 		{

@@ -24,7 +24,7 @@ public class OneUpScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		transform.Translate(new Vector3(0, 1, 0) * AscendSpeed * Time.deltaTime);
+		transform.Translate(Vector3.up * AscendSpeed * Time.deltaTime);
 		Color trans = ((TextMesh)gameObject.GetComponent(typeof(TextMesh))).color;
 		trans.a = FadeAlpha;
 		((TextMesh)gameObject.GetComponent(typeof(TextMesh))).color = trans;
